@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EnemyState {
+    PATROLLING,
+    ALERTED,
+    SEARCHING,
+    TARGETING,
+    ATTACKING
+}

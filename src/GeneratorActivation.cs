@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class GeneratorActivation : MonoBehaviour
+{
+    public EnemyActivation ea;
+    private Generator gen;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        gen = this.gameObject.GetComponent<Generator>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Keeps calling Activate on every frame after the power level reaches 6, which repeats the
+        // same work.
+        if (gen.powerLevel >= 6)
+        {
+            ea.Activate();
+        }
+    }
+}

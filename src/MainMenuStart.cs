@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Main menu label that highlights on hover and loads DeveloperScene on click.
+/// </summary>
+public class MainMenuStart : MonoBehaviour {
+	private Text t;
+	public Color originalColor;
+	void Start () 
+	{
+		t = GetComponent<Text> ();
+	}
+
+	public void Hover()
+	{
+		t.color = Color.yellow;
+	}
+
+	public void Exit()
+	{
+		t.color = originalColor;
+	}
+
+	public void Click()
+	{
+        Utils.LoadScene("DeveloperScene");
+	}
+}

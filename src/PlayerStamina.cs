@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+using UnityStandardAssets.Characters.FirstPerson;
+
+/// <summary>
+/// Drains stamina while running and refills it while walking, clamped to five.
+/// </summary>
+public class PlayerStamina : MonoBehaviour {
+    public static PlayerStamina S;
+	public bool isCatchingBreath = false;
+	void Awake(){
+		S = this;
+	}
+	void Update() {
+		CheckBounds ();
+	}
+
+	void FixedUpdate() {
+		// Both branches need the controller enabled, so stamina freezes during death.
+		if(!FirstPersonController.S.m_IsWalking && GetComponent<FirstPersonController>().enabled){
+			DrainStamina ();
+		} else if (!isCatchingBreath && GetComponent<FirstPersonController>().enabled) {
+			ReplenishStamina();
+		}
+	}
+
+	void DrainStamina() {
+		// At 50 steps per second, 0.02 a step is one unit per second, so full stamina lasts about
+		// five seconds of running.
+		FirstPersonController.S.stamina -= 0.02f;
+	}
+
+	void ReplenishStamina() {
+		FirstPersonController.S.stamina += 0.02f;
+	}
+
+	void CheckBounds() {
+		if (FirstPersonController.S.stamina > 5) {
+			FirstPersonController.S.stamina = 5.0f;
+		}
+
+		// A new CatchBreath starts every frame stamina stays below zero, and it is reset only
+		// after four seconds.
+		if (FirstPersonController.S.stamina < 0.0f) {
+			StartCoroutine (CatchBreath ());
+		}
+	}
+
+	IEnumerator CatchBreath() {
+		isCatchingBreath = true;
+		yield return new WaitForSeconds (4);
+		FirstPersonController.S.stamina = 5.0f;
+		isCatchingBreath = false;
+	}
+
+}

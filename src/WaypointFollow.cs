@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class WaypointFollow : MonoBehaviour {
+
+    public float speed = 4f;
+    public Transform[] wayPointList;
+    public int currentWayPoint;
+    private Transform targetWayPoint;
+    public bool completed;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        // Movement stops once the index passes the last waypoint. With an empty list it never
+        // moves.
+        if(currentWayPoint < wayPointList.Length)
+        {
+            targetWayPoint = wayPointList[currentWayPoint];
+            Move();
+        }
+    
+	}
+
+    void Move()
+    {
+        Quaternion rotation = Quaternion.LookRotation(targetWayPoint.position - transform.position);
+        // The Slerp fraction deltaTime * 2 turns part of the remaining angle each frame, so
+        // turning eases out rather than running at a fixed rate.
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
+
+        // speed is the maximum distance per frame, not per second: speed 4 at 60 fps allows up to
+        // 240 units per second. The exact equality works because MoveTowards returns the target
+        // itself once it is within range.
+        transform.position = Vector3.MoveTowards(transform.position, targetWayPoint.position, speed);
+
+        if (transform.position == targetWayPoint.position)
+        {
+            currentWayPoint++;
+            // Becomes true at the first waypoint reached and is not cleared here.
+            completed = true;
+        }
+    }
+
+    /// <summary>
+    /// Replaces only the first slot and restarts from it, so the later entries are followed again.
+    /// </summary>
+    public void SetWaypoint(Transform w)
+    {
+        currentWayPoint = 0;
+        wayPointList[0] = w;
+    }
+}
