@@ -129,23 +129,32 @@ namespace UnityEngine
                 if (pair.Value)
                 {
                     string message = contacts.ContainsKey(pair.Key) ? "OnTriggerStay" : "OnTriggerEnter";
-                    Host.SendTo(a.gameObject, message, b);
-                    Host.SendTo(b.gameObject, message, a);
+                    Notify(a, message, b);
+                    Notify(b, message, a);
                 }
                 else if (!contacts.ContainsKey(pair.Key) && (a.GetComponentInParent<Rigidbody>() != null || b.GetComponentInParent<Rigidbody>() != null))
                 {
-                    Host.SendTo(a.gameObject, "OnCollisionEnter", new Collision { collider = b });
-                    Host.SendTo(b.gameObject, "OnCollisionEnter", new Collision { collider = a });
+                    Notify(a, "OnCollisionEnter", new Collision { collider = b });
+                    Notify(b, "OnCollisionEnter", new Collision { collider = a });
                 }
             }
             foreach (var pair in contacts.ToList())
             {
                 if (now.ContainsKey(pair.Key) || !pair.Value) continue;
-                Host.SendTo(pair.Key.Item1.gameObject, "OnTriggerExit", pair.Key.Item2);
-                Host.SendTo(pair.Key.Item2.gameObject, "OnTriggerExit", pair.Key.Item1);
+                Notify(pair.Key.Item1, "OnTriggerExit", pair.Key.Item2);
+                Notify(pair.Key.Item2, "OnTriggerExit", pair.Key.Item1);
             }
             contacts.Clear();
             foreach (var pair in now) contacts[pair.Key] = pair.Value;
+        }
+
+        /// <summary>To the collider's object and, where another object holds its rigidbody, to that one too.</summary>
+        static void Notify(Collider self, string message, object other)
+        {
+            if (self.destroyed) return;
+            Host.SendTo(self.gameObject, message, other);
+            Rigidbody rb = self.GetComponentInParent<Rigidbody>();
+            if (rb != null && rb.gameObject != self.gameObject) Host.SendTo(rb.gameObject, message, other);
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
