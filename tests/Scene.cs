@@ -49,3 +49,13 @@ static class Scene
         return p;
     }
 }
+
+static class Walk
+{
+    /// <summary>Puts the object at the point and runs one fixed step there, as walking in would.</summary>
+    public static void To(this GameObject go, float x, float y, float z)
+    {
+        go.transform.position = new Vector3(x, y, z);
+        Host.Step();
+    }
+}
