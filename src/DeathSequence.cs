@@ -28,9 +28,9 @@ public class DeathSequence : MonoBehaviour
 
 		// Turning stops after one second even if not aligned; the dying animation needs at least
 		// half a second elapsed.
+		time += Time.deltaTime;
 		if(transform.parent.forward != targetDir.normalized && time < 1.0f)
 		{
-			time += Time.deltaTime;
 			transform.parent.rotation = Quaternion.LookRotation (newDir);
 			transform.rotation = Quaternion.LookRotation (newDir);
 		}

@@ -43,10 +43,66 @@ static class Scene
         p.Add<PlayerInput>(i => i.bulletOrigin = p.transform);
         p.Add<PlayerInteractions>();
         p.Add<PlayerStamina>();
-        p.Add<PlayerAudio>(a => a.heavyBreath = a.gunShot = a.lightExplosion = a.gunClick = a.flashlight = a.absorbLight = Clip());
+        p.Add<PlayerAudio>(a =>
+        {
+            a.heavyBreath = Clip("breath"); a.gunShot = Clip("shot"); a.lightExplosion = Clip("burst");
+            a.gunClick = Clip("click"); a.flashlight = Clip("flashlight"); a.absorbLight = Clip("absorb");
+        });
         GameObject cam = Go("Camera", x, 0.5f, z, "MainCamera", parent: p);
         p.GetComponent<PlayerInteractions>().cam = cam.Add<Camera>();
         return p;
+    }
+
+    /// <summary>The light gun in the player's hand, muzzle first, with its bullet, burst and absorbed-light prefabs.</summary>
+    public static PlayerLightGun Gun(GameObject player, int ammo)
+    {
+        Vector3 at = player.transform.position;
+        GameObject gun = Go("LightGun", at.x, 0.5f, at.z + 0.3f, parent: player.transform.GetChild(0).gameObject);
+        Go("Muzzle", at.x, 0.5f, at.z + 0.8f, parent: gun);
+        gun.Box(0.3f, true);
+        GameObject burst = Go("LightBurst");
+        burst.Add<Light>(l => l.intensity = 0);
+        burst.Add<UnityEngine.AI.NavMeshObstacle>();
+        burst.Add<LightBulletExplosion>();
+        GameObject bullet = Go("LightBullet", layer: "LightBullet");
+        bullet.Add<SphereCollider>(c => c.radius = 0.1f);
+        bullet.Add<Rigidbody>();
+        bullet.Add<LightBullet>(b => b.pointLight = burst);
+        GameObject absorbed = Go("ExtinguishBullet", layer: "ExtinguishBullet");
+        absorbed.Add<SphereCollider>(c => { c.radius = 0.1f; c.isTrigger = true; });
+        absorbed.Add<ExtinguishingBullet>(b => b.bulletSpeed = 10);
+        Host.MarkPrefab(burst);
+        Host.MarkPrefab(bullet);
+        Host.MarkPrefab(absorbed);
+        return gun.Add<PlayerLightGun>(g => { g.ammo = ammo; g.bulletSpeed = 10; g.lightBullet = bullet; g.extinguishBulletPrefab = absorbed; });
+    }
+
+    /// <summary>A light source: its charge as its first child, its orb above, a trigger to reach it from.</summary>
+    public static LightSourceGenerator Source(float x, float z, int charge, float reach = 4f)
+    {
+        GameObject go = Go("LightSource", x, 0.5f, z, layer: "LightSourceGenerator");
+        go.Box(reach, true);
+        go.Add<Animator>();
+        LightSourceGeneratorLights lights = Go("Charge", x, 0.5f, z, parent: go).Add<LightSourceGeneratorLights>(l => l.charge = charge);
+        GameObject orb = Go("Orb", x, 1.2f, z, parent: go);
+        return go.Add<LightSourceGenerator>(s => { s.lights = lights; s.powerOrb = orb; });
+    }
+
+    public static void Click(KeyCode key)
+    {
+        Host.Press(key);
+        Host.Step();
+        Host.Release(key);
+    }
+
+    public static bool Played(string clip)
+    {
+        foreach (GameObject o in Host.Objects)
+        {
+            AudioSource s = o.GetComponent<AudioSource>();
+            if (o.name == "One shot audio" && s.clip != null && s.clip.name == clip) return true;
+        }
+        return false;
     }
 }
 
