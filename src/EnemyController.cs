@@ -157,9 +157,8 @@ public class EnemyController : MonoBehaviour
             switch (currentState)
             {
                 case EnemyState.TARGETING:
-                    // alertTimer is set here, but SEARCHING runs on searchTimer, which keeps
-                    // whatever value it last had.
-                    alertTimer = initialAlertTimer;
+                    // SEARCHING runs on searchTimer, so leaving gives a full search.
+                    searchTimer = initialSearchTimer;
                     prevState = currentState;
                     currentState = EnemyState.SEARCHING;
                     break;
