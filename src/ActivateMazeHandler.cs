@@ -30,8 +30,8 @@ public class ActivateMazeHandler : MonoBehaviour
         // An odd count leaves the last torch untouched.
         for (int i = 0; i < lights.Length / 2; i++)
         {
-            lights[i * 2].ChangeState(false);
-            lights[(i * 2) + 1].ChangeState(false);
+            lights[i * 2].ChangeState(true);
+            lights[(i * 2) + 1].ChangeState(true);
             // The volume for pair i is 0.25 × (3 − i), so 0.75, 0.5, 0.25, then 0 or below from
             // the fourth pair on.
             AudioSource.PlayClipAtPoint(lightAudio, transform.position, 0.25f*(3-i));

@@ -88,6 +88,28 @@ static class Scene
         return go.Add<LightSourceGenerator>(s => { s.lights = lights; s.powerOrb = orb; });
     }
 
+    /// <summary>A torch: flame (with its sound) and ambient light as its first two children.</summary>
+    public static Torch Torch(string name = "Torch", GameObject parent = null)
+    {
+        GameObject t = Go(name, parent: parent);
+        Go("Flame", parent: t).Add<AudioSource>();
+        Go("Ambient", parent: t);
+        return t.Add<Torch>();
+    }
+
+    /// <summary>The game manager with its waves and the elevator it powers.</summary>
+    public static GameManager Manager()
+    {
+        GameObject lamp = Go("Lamp");
+        lamp.Add<Renderer>();
+        NewElevator elev = Go("Elevator").Add<NewElevator>(n => n.Light1 = n.Light2 = n.Light3 = n.Light4 = lamp);
+        return Go("GameManager").Add<GameManager>(g =>
+        {
+            g.elev = elev; g.turningBodies = Go("Bodies").Add<Animator>();
+            g.LevelOneEnemyContainer = Go("W1"); g.LevelTwoEnemyContainer = Go("W2"); g.LevelThreeEnemyContainer = Go("W3"); g.LevelFourEnemyContainer = Go("W4");
+        });
+    }
+
     public static void Click(KeyCode key)
     {
         Host.Press(key);
