@@ -17,7 +17,7 @@ public class FIllUpLightSourceTOContinue : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Any nonzero charge, even a small one, lets the guide continue.
-		if(LSG.totalCharge != 0)
+		if(LSG.charge != 0)
         {
             dingle.completeTutorial = true;
         }
