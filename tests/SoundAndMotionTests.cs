@@ -169,6 +169,7 @@ public class SoundAndMotionTests
         Host.Run(1f);
         Assert.InRange(text.color.a, 0.45f, 0.55f);
         Assert.True(img.color.a < 0.05f);
+        Host.Run(0.6f);
         runner.StartCoroutine(Utils.FadeTextToZeroAlpha(0.5f, text));
         runner.StartCoroutine(Utils.FadeOverlayToOne(0.5f, img));
         Host.Run(0.6f);
