@@ -163,8 +163,8 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorLockMode { None, Locked }
+    public enum CursorMode { Auto }
 
     public static class Cursor
     {

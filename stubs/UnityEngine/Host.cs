@@ -61,7 +61,6 @@ namespace UnityEngine
         public static void Press(KeyCode key) { Input.Press(key.ToString()); }
         public static void Release(KeyCode key) { Input.Release(key.ToString()); }
         public static void PressButton(string button) { Input.Press(button); }
-        public static void ReleaseButton(string button) { Input.Release(button); }
         public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
 
         /// <summary>Runs frames of dt seconds for the given span.</summary>
@@ -377,7 +376,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, E, F, W, X, Escape, LeftShift, RightShift, Mouse0, Mouse1, Mouse2 }
+    public enum KeyCode { None, E, F, Escape, LeftShift, Mouse0, Mouse1 }
 
     public static class Input
     {
