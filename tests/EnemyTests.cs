@@ -6,14 +6,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    static GameObject Target(float x, float z)
-    {
-        GameObject p = Scene.Go("Player", x, 0, z, "Player", "Player");
-        p.Box();
-        p.Add<PlayerInput>();
-        return p;
-    }
-
     /// <summary>An enemy as the levels hold it: body, detection zone, agent, eyes, voice and animator.</summary>
     static EnemyController Enemy(float x, float z, params Vector3[] waypoints)
     {
@@ -36,7 +28,7 @@ public class EnemyTests
     public void J22_EnemyBehaviour()
     {
         Host.Reset();
-        GameObject p = Target(0, 50);
+        GameObject p = Scene.Walker(0, 50);
         EnemyController e = Enemy(0, 0, new Vector3(10, 0, 0), new Vector3(10, 0, 10));
         NavMeshAgent agent = e.GetComponent<NavMeshAgent>();
         Host.Run(1f);
@@ -75,7 +67,7 @@ public class EnemyTests
     public void J23_Freezing()
     {
         Host.Reset();
-        Target(0, 50);
+        Scene.Walker(0, 50);
         EnemyController e = Enemy(0, 0, new Vector3(0, 0, -10));
         AudioSource voice = e.GetComponent<AudioSource>();
         Host.Step();
@@ -157,7 +149,7 @@ public class EnemyTests
     public void J24_DormantEnemiesSpawnersAndTheLastChase()
     {
         Host.Reset();
-        GameObject p = Target(0, 30);
+        GameObject p = Scene.Walker(0, 30);
         EnemyController e = Enemy(0, 0, new Vector3(0, 0, -10));
         foreach (Behaviour b in e.GetComponents<Behaviour>()) b.enabled = false;
         e.tag = "Untagged";
@@ -195,7 +187,7 @@ public class EnemyTests
     public void J25_ScriptedEvents()
     {
         Host.Reset();
-        GameObject p = Target(0, 50);
+        GameObject p = Scene.Walker(0, 50);
         GameObject[] enemies = { Scene.Go("E1"), Scene.Go("E2"), Scene.Go("E3"), Scene.Go("E4") };
         foreach (GameObject e in enemies) e.SetActive(false);
         Event1 e1 = Scene.Go("Event1", 0, 0, 0).Add<Event1>(e => { e.enem1 = enemies[0]; e.enem2 = enemies[1]; e.enem3 = enemies[2]; e.enem4 = enemies[3]; });
@@ -225,7 +217,7 @@ public class EnemyTests
 
     static void Viewer(float x, float z)
     {
-        GameObject p = Target(x, z);
+        GameObject p = Scene.Walker(x, z);
         p.Add<PlayerState>();
         Scene.Go("Camera", x, 0, z, "MainCamera", parent: p).Add<Camera>();
     }
@@ -262,7 +254,7 @@ public class EnemyTests
     public void J27_DisappearingFigure()
     {
         Host.Reset();
-        GameObject p = Target(0, 5);
+        GameObject p = Scene.Walker(0, 5);
         GameObject guide = Scene.Go("Guide", 0, 0, 4);
         Light l = Scene.Go("Light").Add<Light>();
         GameObject sitting = Scene.Go("Sitting"), scare = Scene.Go("Scare");
@@ -290,7 +282,7 @@ public class EnemyTests
     public void J28_GhostInTheLights()
     {
         Host.Reset();
-        GameObject p = Target(0, 50);
+        GameObject p = Scene.Walker(0, 50);
         Light[] lights = Enumerable.Range(0, 6).Select(i => Scene.Go("L" + i, i * 2, 3, 0).Add<Light>()).ToArray();
         GameObject ghost = Scene.Go("Ghost", 0, 1, 0), backstop = Scene.Go("Backstop");
         backstop.SetActive(false);
@@ -317,7 +309,7 @@ public class EnemyTests
     public void J29_MirrorGhost()
     {
         Host.Reset();
-        GameObject p = Target(0, 0);
+        GameObject p = Scene.Walker(0, 0);
         GameObject zone = Scene.Go("Zone", 0, 0, 0);
         zone.Box(4, true);
         GameObject ghost = Scene.Go("Ghost", 0, 0, 3);
@@ -375,7 +367,7 @@ public class EnemyTests
         act.Activate("Flickering");
         Assert.True(light.enabled && flicker.enabled);
 
-        GameObject p = Target(20, 20);
+        GameObject p = Scene.Walker(20, 20);
         GameObject room = Scene.Go("Room");
         GameObject trigger = Scene.Go("Trigger", 0, 0, 0, parent: Scene.Go("Part", parent: room));
         trigger.Box(2, true);

@@ -8,12 +8,17 @@ public class PowerTests
 {
     static readonly Material On = new Material(Color.white), Off = new Material(Color.black);
 
-    static GameObject Walker(float x, float z)
+    /// <summary>A marker that turns green when activated, and a locked animated door.</summary>
+    static GameObject Marker(out Renderer look, out DoorIntro gate)
     {
-        GameObject p = Scene.Go("Player", x, 0, z, "Player", "Player");
-        p.Box();
-        p.Add<PlayerInput>();
-        return p;
+        GameObject marker = Scene.Go("Marker");
+        look = marker.Add<Renderer>();
+        Scene.Go("MarkerLight", parent: marker).Add<Light>();
+        marker.Add<GreenActivation>(g => g.greenMat = On);
+        GameObject door = Scene.Go("Door");
+        door.Add<Animator>();
+        gate = door.Add<DoorIntro>(d => d.locked = true);
+        return marker;
     }
 
     static UITrigger Prompt(float x, out CanvasGroup main, out CanvasGroup second)
@@ -35,22 +40,16 @@ public class PowerTests
     public void J31_Generator()
     {
         Host.Reset();
-        GameObject p = Walker(50, 0);
+        GameObject p = Scene.Walker(50, 0);
         GameManager gm = Scene.Manager();
         GameObject dep = Scene.Go("Dep");
         Light depLight = dep.Add<Light>(l => l.enabled = false);
         FlickeringLight flicker = dep.Add<FlickeringLight>(f => f.enabled = false);
         dep.Add<Activation>();
-        GameObject marker = Scene.Go("Marker");
-        Renderer markerLook = marker.Add<Renderer>();
-        Scene.Go("MarkerLight", parent: marker).Add<Light>();
-        marker.Add<GreenActivation>(g => g.greenMat = On);
-        GameObject door = Scene.Go("Door");
-        door.Add<Animator>();
-        DoorIntro gate = door.Add<DoorIntro>(d => d.locked = true);
+        GameObject marker = Marker(out Renderer markerLook, out DoorIntro gate);
         GameObject gen = Scene.Go("Generator", 0, 0, 0, layer: "Generator");
         gen.Box(2, true);
-        GeneratorGamma g = gen.Add<GeneratorGamma>(x => { x.dependents = new[] { dep }; x.markers = new[] { marker }; x.doors = new[] { door }; x.genAudio = Scene.Clip("hum"); });
+        GeneratorGamma g = gen.Add<GeneratorGamma>(x => { x.dependents = new[] { dep }; x.markers = new[] { marker }; x.doors = new[] { gate.gameObject }; x.genAudio = Scene.Clip("hum"); });
         Renderer lamp = Scene.Go("Lamp", parent: gen).Add<Renderer>();
         lamp.gameObject.Add<GeneratorLightsGamma>(l => { l.chargeRequired = 2; l.active = On; l.inactive = Off; });
         GameObject arrows = Scene.Go("Arrows");
@@ -84,7 +83,7 @@ public class PowerTests
     public void J32_PoweredRooms()
     {
         Host.Reset();
-        GameObject p = Walker(5, 5);
+        GameObject p = Scene.Walker(5, 5);
         GeneratorGamma g = Full(false);
         Image img = Scene.Go("Img").Add<Image>(i => i.color = new Color(1, 1, 1, 0));
         Room1_Power r1 = Scene.Go("Room1").Add<Room1_Power>(r => { r.gen = g; r.img = img; r.hellroom = Scene.Go("Hell", 100, 0, 0); });
@@ -226,7 +225,7 @@ public class PowerTests
     public void J35_LightSources()
     {
         Host.Reset();
-        GameObject p = Walker(50, 0);
+        GameObject p = Scene.Walker(50, 0);
         LightSourceGenerator src = Scene.Source(0, 0, 3);
         LightSourceGeneratorLights lights = src.lights;
         lights.start = 1;
@@ -339,13 +338,7 @@ public class PowerTests
         CanvasGroup cg = prompt.Add<CanvasGroup>(g => g.alpha = 0);
         prompt.Add<InteractUI>();
         CanvasGroup needsPower = Scene.Go("NeedsPower").Add<CanvasGroup>(g => g.alpha = 0);
-        GameObject marker = Scene.Go("Marker");
-        Renderer look = marker.Add<Renderer>();
-        Scene.Go("MarkerLight", parent: marker).Add<Light>();
-        marker.Add<GreenActivation>(g => g.greenMat = On);
-        GameObject door = Scene.Go("Door");
-        door.Add<Animator>();
-        DoorIntro gate = door.Add<DoorIntro>(d => d.locked = true);
+        GameObject marker = Marker(out Renderer look, out DoorIntro gate);
         GameObject spawns = Scene.Go("Spawns");
         ChooseRandomChild fire = spawns.Add<ChooseRandomChild>(c => c.speed = 1);
         GameObject leverObject = Scene.Go("Lever", 0, 0, 0, layer: "InteractibleObject");
@@ -354,7 +347,7 @@ public class PowerTests
         Torch[] torches = Enumerable.Range(0, 4).Select(i => Scene.Torch("T" + i)).ToArray();
         LightSourceGeneratorLights source = Scene.Go("Source").Add<LightSourceGeneratorLights>(s => s.charge = 10);
         leverObject.Add<ActivateMazeHandler>(m => { m.lights = torches; m.generators = new[] { source }; m.lightAudio = Scene.Clip("out"); });
-        Lever lever = leverObject.Add<Lever>(l => { l.locked = true; l.moveAudio = Scene.Clip("pull"); l.dependents = new[] { marker }; l.doors = new[] { door }; l.spawnPoints = spawns; l.powerupRequired = needsPower; });
+        Lever lever = leverObject.Add<Lever>(l => { l.locked = true; l.moveAudio = Scene.Clip("pull"); l.dependents = new[] { marker }; l.doors = new[] { gate.gameObject }; l.spawnPoints = spawns; l.powerupRequired = needsPower; });
         Host.Run(0.1f);
         Scene.Click(KeyCode.E);
         Assert.False(lever.activated);
@@ -382,7 +375,7 @@ public class PowerTests
     public void J39_DoorsAndKeys()
     {
         Host.Reset();
-        GameObject p = Walker(50, 0);
+        GameObject p = Scene.Walker(50, 0);
         GameObject doorObject = Scene.Go("Door", 0, 0, 0);
         doorObject.Box(2, true);
         Door door = doorObject.Add<Door>();
@@ -486,7 +479,7 @@ public class PowerTests
     public void J42_MovableBookcase()
     {
         Host.Reset();
-        GameObject p = Walker(50, 0);
+        GameObject p = Scene.Walker(50, 0);
         GameObject bookcase = Scene.Go("Bookcase");
         movableObject m = bookcase.Add<movableObject>();
         bookcase.Add<BookcaseTurn>(b => b.template = m);

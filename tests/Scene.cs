@@ -30,6 +30,15 @@ static class Scene
         return go.Add<BoxCollider>(b => { b.size = Vector3.one * size; b.isTrigger = trigger; });
     }
 
+    /// <summary>A bare player: tagged body and input, no controller.</summary>
+    public static GameObject Walker(float x, float z)
+    {
+        GameObject p = Go("Player", x, 0, z, "Player", "Player");
+        p.Box();
+        p.Add<PlayerInput>();
+        return p;
+    }
+
     public static AudioClip Clip(string name = "clip", float length = 1f) { return new AudioClip(name, length); }
 
     /// <summary>The player as the levels hold it: controller, input, interactions, stamina, audio, a

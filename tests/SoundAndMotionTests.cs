@@ -5,18 +5,11 @@ using Xunit;
 
 public class SoundAndMotionTests
 {
-    static GameObject Walker()
-    {
-        GameObject p = Scene.Go("Player", 50, 0, 0, "Player");
-        p.Box();
-        return p;
-    }
-
     [Fact]
     public void J47_AmbientZones()
     {
         Host.Reset();
-        GameObject p = Walker();
+        GameObject p = Scene.Walker(50, 0);
         AudioSource[] clips = { Scene.Go("A").Add<AudioSource>(a => a.volume = 0), Scene.Go("B").Add<AudioSource>(a => a.volume = 0) };
         Scene.Go("Zone").Add<AmbientAudioTrigger>(z => { z.clips = clips; z.maxVolume = 0.5f; }).gameObject.Box(2, true);
         p.To(0, 0, 0);
@@ -35,7 +28,7 @@ public class SoundAndMotionTests
     public void J48_ReverbZone()
     {
         Host.Reset();
-        GameObject p = Walker();
+        GameObject p = Scene.Walker(50, 0);
         Light l = Scene.Go("Light").Add<Light>();
         Scene.Go("Corridor").Add<AddReverb>(r => r.l = l).gameObject.Box(2, true);
         p.To(0, 0, 0);
@@ -50,7 +43,7 @@ public class SoundAndMotionTests
     public void J49_SoundTriggers()
     {
         Host.Reset();
-        GameObject p = Walker();
+        GameObject p = Scene.Walker(50, 0);
         GameObject once = Scene.Go("Once", 10, 0, 0);
         once.Box(2, true);
         once.Add<SingleAudioInstance>(s => s.a = Scene.Clip("once"));
@@ -131,7 +124,7 @@ public class SoundAndMotionTests
     public void J52_LightTarget()
     {
         Host.Reset();
-        GameObject p = Walker();
+        GameObject p = Scene.Walker(50, 0);
         LightTargetTrigger t = Scene.Go("Target").Add<LightTargetTrigger>(x => x.player = p);
         t.gameObject.Box(4, true);
         System.IO.StringWriter log = new System.IO.StringWriter();

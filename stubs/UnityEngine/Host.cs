@@ -32,6 +32,11 @@ namespace UnityEngine
         /// frame are loaded together, as a scene is: Awake for all, then Start.</summary>
         public static void Reset(string scene = "Scene")
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             objects.Clear();
             destroyQueue.Clear();
             timedDestroys.Clear();
