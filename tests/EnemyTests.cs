@@ -14,7 +14,7 @@ public class EnemyTests
         e.Add<Rigidbody>();
         e.Add<NavMeshAgent>();
         e.Add<Animator>();
-        e.Add<AudioSource>().Play();
+        e.Add<AudioSource>(a => { a.clip = Scene.Clip("voice"); a.loop = true; });
         Scene.Go("Detection", x, 0, z, parent: e).Add<SphereCollider>(s => { s.radius = 5; s.isTrigger = true; });
         GameObject l = Scene.Go("LeftEye", parent: e), r = Scene.Go("RightEye", parent: e);
         e.Add<EnemyMovement>(m => { m.waypoints = waypoints.Select(w => Scene.Go("W", w.x, w.y, w.z).transform).ToArray(); m.patrolSpeed = 2; m.targetSpeed = 4; });
@@ -90,11 +90,13 @@ public class EnemyTests
         GameObject light = Scene.Go("Light", 0, 0, -5);
         light.Box(2, true);
         light.Add<FreezingEnemy>();
-        Host.Run(2f);
+        while (e.GetComponent<NavMeshAgent>().enabled && Time.time < 20f) Host.Step();
+        held = e.transform.position;
+        for (int i = 0; i < 100; i++, Host.Step())
+            Assert.True(e.transform.position == held && !e.GetComponent<EnemyAesthetics>().leftEye.activeSelf && !voice.isPlaying);
         Object.Destroy(light);
         Host.Step();
-        Assert.True(e.GetComponent<NavMeshAgent>().enabled);
-        Assert.True(e.GetComponent<EnemyAesthetics>().rightEye.activeSelf);
+        Assert.True(e.GetComponent<NavMeshAgent>().enabled && voice.isPlaying && e.GetComponent<EnemyAesthetics>().rightEye.activeSelf);
     }
 
     [Fact]
@@ -229,7 +231,7 @@ public class EnemyTests
         Viewer(0, -20);
         GameObject ghost = Scene.Go("Ghost", 0, 0, 0);
         ghost.Add<Renderer>();
-        AudioSource bones = ghost.Add<AudioSource>(), sob = ghost.Add<AudioSource>(), laugh = ghost.Add<AudioSource>();
+        AudioSource bones = ghost.Add<AudioSource>(a => a.clip = Scene.Clip()), sob = ghost.Add<AudioSource>(a => a.clip = Scene.Clip()), laugh = ghost.Add<AudioSource>(a => a.clip = Scene.Clip());
         Light face = Scene.Go("Face").Add<Light>(l => l.enabled = false);
         GameObject overhead = Scene.Go("Overhead");
         ghost.Add<BrokenNeckEnemy>(b => { b.faceLight = face; b.overheadLight = overhead; b.audio_brokenbones = bones; b.audio_sobbing = sob; b.audio_laugh = laugh; });

@@ -10,7 +10,8 @@ public class SoundAndMotionTests
     {
         Host.Reset();
         GameObject p = Scene.Walker(50, 0);
-        AudioSource[] clips = { Scene.Go("A").Add<AudioSource>(a => a.volume = 0), Scene.Go("B").Add<AudioSource>(a => a.volume = 0) };
+        System.Action<AudioSource> quiet = a => { a.volume = 0; a.clip = Scene.Clip(); a.loop = true; };
+        AudioSource[] clips = { Scene.Go("A").Add(quiet), Scene.Go("B").Add(quiet) };
         Scene.Go("Zone").Add<AmbientAudioTrigger>(z => { z.clips = clips; z.maxVolume = 0.5f; }).gameObject.Box(2, true);
         p.To(0, 0, 0);
         Host.Run(0.25f);
@@ -56,7 +57,7 @@ public class SoundAndMotionTests
         prefab.Add<AudioSource>();
         Host.MarkPrefab(prefab);
         Sounds sounds = Scene.Go("Sounds").Add<Sounds>(s => s.audioSourcePrefab = prefab);
-        AudioSource hum = Scene.Go("Torch").Add<AudioSource>(a => a.enabled = false);
+        AudioSource hum = Scene.Go("Torch").Add<AudioSource>(a => { a.enabled = false; a.clip = Scene.Clip("hum"); a.loop = true; });
         LightAudio la = hum.gameObject.Add<LightAudio>(x => x.extinguish = Scene.Clip("hiss"));
         p.To(10, 0, 0);
         Assert.True(Scene.Played("once"));
@@ -76,10 +77,11 @@ public class SoundAndMotionTests
         Assert.True(spawned.isPlaying && spawned.clip == pool[1] && spawned.timeSamples == 4410);
         la.PlayExtinguish();
         Assert.True(Scene.Played("hiss"));
+        Assert.False(hum.isPlaying);
         la.PlayIncandescent();
-        Assert.True(hum.enabled);
+        Assert.True(hum.isPlaying);
         la.StopIncandescent();
-        Assert.False(hum.enabled);
+        Assert.False(hum.isPlaying);
     }
 
     [Fact]

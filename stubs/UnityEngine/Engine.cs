@@ -116,19 +116,22 @@ namespace UnityEngine
         public int timeSamples;
         public float maxDistance = 500f;
         public float spatialBlend;
+        public bool playOnAwake = true;
         float volumeField = 1f;
         bool playing, paused;
         float startedAt;
 
         public float volume { get { return volumeField; } set { volumeField = Mathf.Clamp01(value); } }
 
-        /// <summary>Until the clip's length has passed, unless looping.</summary>
+        internal override void Wake() { if (playOnAwake && clip != null && isActiveAndEnabled) Play(); }
+
+        /// <summary>Until the clip's length has passed, unless looping; never with no clip.</summary>
         public bool isPlaying
         {
             get
             {
-                if (!playing || paused || !isActiveAndEnabled) return false;
-                return loop || clip == null || Time.time - startedAt < clip.length;
+                if (!playing || paused || !isActiveAndEnabled || clip == null) return false;
+                return loop || Time.time - startedAt < clip.length;
             }
         }
 

@@ -83,6 +83,7 @@ namespace UnityEngine
                 loading = false;
                 foreach (MonoBehaviour c in pendingAwake.ToList())
                     if (c.gameObject.activeInHierarchy) Awaken(c);
+                foreach (AudioSource s in Live<AudioSource>()) s.Wake();
             }
             frame++;
             Time.BeginFrame(dt);
@@ -166,6 +167,7 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
+            if (c is Behaviour b && !loading && c.gameObject.inScene) b.Wake();
             if (!(c is MonoBehaviour m) || !c.gameObject.inScene) return;
             if (loading || !c.gameObject.activeInHierarchy) pendingAwake.Add(m);
             else Awaken(m);
@@ -185,6 +187,7 @@ namespace UnityEngine
             if (loading || !go.inScene) return;
             foreach (MonoBehaviour m in go.GetComponentsInChildren<MonoBehaviour>(false))
                 if (!m.awoken) Awaken(m);
+            foreach (AudioSource s in go.GetComponentsInChildren<AudioSource>(false)) s.Wake();
         }
 
         internal static void Deactivated(GameObject go)

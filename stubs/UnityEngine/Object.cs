@@ -151,7 +151,14 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool enabledField = true;
+        public bool enabled
+        {
+            get { return enabledField; }
+            set { bool was = enabledField; enabledField = value; if (!was && value) Wake(); }
+        }
+        /// <summary>When it becomes active and enabled: at load, on activation, or when enabled is set true.</summary>
+        internal virtual void Wake() { }
         public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 

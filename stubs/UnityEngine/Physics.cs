@@ -139,13 +139,16 @@ namespace UnityEngine
             }
             foreach (var pair in contacts.ToList())
             {
-                if (now.ContainsKey(pair.Key) || !pair.Value) continue;
+                if (now.ContainsKey(pair.Key) || !pair.Value || Gone(pair.Key.Item1) || Gone(pair.Key.Item2)) continue;
                 Notify(pair.Key.Item1, "OnTriggerExit", pair.Key.Item2);
                 Notify(pair.Key.Item2, "OnTriggerExit", pair.Key.Item1);
             }
             contacts.Clear();
             foreach (var pair in now) contacts[pair.Key] = pair.Value;
         }
+
+        /// <summary>Disabled, deactivated or destroyed: its contacts end with no exit, as in Unity.</summary>
+        static bool Gone(Collider c) { return !c.enabled || c.destroyed || !c.gameObject.activeInHierarchy; }
 
         /// <summary>To the collider's object and, where another object holds its rigidbody, to that one too.</summary>
         static void Notify(Collider self, string message, object other)
