@@ -12,11 +12,9 @@ public class Crosshair : MonoBehaviour {
 	/// </summary>
 	void OnGUI() {
 		
-		//get the position of the screen center
-		float xMin = (Screen.width / 2);
-		// The rect's top-left corner sits at screen centre, so the image is drawn offset down and
-		// right by its own size.
-		float yMin = (Screen.height / 2);
+		//get the position of the screen center, less half the image so that it is centred there
+		float xMin = (Screen.width / 2) - (crosshairImage.width / 2);
+		float yMin = (Screen.height / 2) - (crosshairImage.height / 2);
 		
 		//create the gui texture
 		GUI.DrawTexture(new Rect(xMin, yMin, crosshairImage.width, crosshairImage.height), crosshairImage);

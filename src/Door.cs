@@ -26,11 +26,11 @@ public class Door : MonoBehaviour
 			timer = 0;
 		}
 		
-		// At 500 physics steps the open flag clears without rotating back, so the exit trigger
-		// will not turn the door.
+		// At 500 physics steps the open flag clears and the door swings back, as it does on exit.
 		if(timer >= 500f){
 			open = false;
 			timer = 0;
+			transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y - 90, this.transform.eulerAngles.z);
 		}
     }
 

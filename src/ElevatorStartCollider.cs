@@ -24,8 +24,8 @@ public class ElevatorStartCollider : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		// && binds tighter than ||, so escalation level 4 closes the elevator whatever touched it.
-		if (other.gameObject.tag == "Player" && !elevator.locked && !elevator.descend || GameManager.S.escalationLevel == 4)
+		// Only the player closes the elevator: when it is open and not descending, or at escalation level 4.
+		if (other.gameObject.tag == "Player" && (!elevator.locked && !elevator.descend || GameManager.S.escalationLevel == 4))
 		{
 			Invoke("CloseElevator", 1f);
 			flashlight.GetComponent<PlayerFlashlight>().start = true;

@@ -150,11 +150,10 @@ public class EnemyMovement : MonoBehaviour
                 }
                 if (agent.remainingDistance <= agent.stoppingDistance + threshold)
                 {
-                    // Adds a random offset of up to ±5 on x and y. Because y is vertical, the
-                    // offset is mostly not a horizontal move.
+                    // Adds a random horizontal offset of up to ±5 on x and z.
                     Vector3 v = agent.destination;
                     v.x += Random.Range(-1.0f * searchDistance, searchDistance);
-                    v.y += Random.Range(-1.0f * searchDistance, searchDistance);
+                    v.z += Random.Range(-1.0f * searchDistance, searchDistance);
                     agent.SetDestination(v);
                 }
                 break;

@@ -14,11 +14,11 @@ public class GeneratorActivation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Keeps calling Activate on every frame after the power level reaches 6, which repeats the
-        // same work.
+        // Activates the enemy once, when the power level reaches 6.
         if (gen.powerLevel >= 6)
         {
             ea.Activate();
+            enabled = false;
         }
     }
 }

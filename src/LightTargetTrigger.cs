@@ -26,7 +26,8 @@ public class LightTargetTrigger : MonoBehaviour {
     }
 
     private void OnTriggerExit(Collider col) {
-        // Any collider leaving clears the flag, not only the player.
-        triggered = false;
+        if(col.gameObject.tag == "Player") {
+            triggered = false;
+        }
     }
 }

@@ -39,9 +39,8 @@ public class PlayerStamina : MonoBehaviour {
 			FirstPersonController.S.stamina = 5.0f;
 		}
 
-		// A new CatchBreath starts every frame stamina stays below zero, and it is reset only
-		// after four seconds.
-		if (FirstPersonController.S.stamina < 0.0f) {
+		// One CatchBreath at a time; it resets stamina after four seconds.
+		if (FirstPersonController.S.stamina < 0.0f && !isCatchingBreath) {
 			StartCoroutine (CatchBreath ());
 		}
 	}

@@ -59,5 +59,6 @@ public class Torch : MonoBehaviour
     public void StopFlickering()
     {
         CancelInvoke();
+        flickering = false;
     }
 }

@@ -33,10 +33,9 @@ public class WaypointFollow : MonoBehaviour {
         // turning eases out rather than running at a fixed rate.
         transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 2);
 
-        // speed is the maximum distance per frame, not per second: speed 4 at 60 fps allows up to
-        // 240 units per second. The exact equality works because MoveTowards returns the target
-        // itself once it is within range.
-        transform.position = Vector3.MoveTowards(transform.position, targetWayPoint.position, speed);
+        // speed is the maximum distance per second. The exact equality works because MoveTowards
+        // returns the target itself once it is within range.
+        transform.position = Vector3.MoveTowards(transform.position, targetWayPoint.position, speed * Time.deltaTime);
 
         if (transform.position == targetWayPoint.position)
         {

@@ -52,7 +52,10 @@ public class EnemyTests
         Assert.Equal(4f, agent.speed);
         p.To(10, 0, 40);
         Assert.Equal(EnemyState.SEARCHING, e.currentState);
-        Host.Run(10.1f);
+        Vector3 searched = agent.destination;
+        Host.Run(5f);
+        Assert.True(agent.destination.x != searched.x && agent.destination.z != searched.z);
+        Host.Run(5.1f);
         Assert.Equal(EnemyState.ALERTED, e.currentState);
         Assert.Equal((int)EnemyState.ALERTED, AnimState(e));
         Host.Run(3.1f);
@@ -169,6 +172,11 @@ public class EnemyTests
         Assert.True(e.enabled && e.GetComponent<NavMeshAgent>().enabled && e.GetComponent<Animator>().enabled);
         Assert.Equal(RigidbodyConstraints.None, e.GetComponent<Rigidbody>().constraints);
         Assert.True(e.transform.position.z < -1f);
+        Utils.CreateFreezeZone(e.transform.position, 3f, 1f, true);
+        Host.Run(0.1f);
+        Vector3 held = e.transform.position;
+        Host.Run(0.5f);
+        Assert.True(held == e.transform.position && !e.GetComponent<NavMeshAgent>().enabled);
 
         GameObject kind = Scene.Go("Ghoul");
         kind.Add<NavMeshAgent>();

@@ -22,8 +22,9 @@ public class PlayerTests
         Host.Run(4.5f);
         Assert.True(PlayerStamina.S.isCatchingBreath);
         Assert.Contains(Host.Objects, o => o.name == "One shot audio");
-        Host.Run(4f);
-        Assert.Equal(5f, FirstPersonController.S.stamina);
+        while (PlayerStamina.S.isCatchingBreath && Time.time < 20f) Host.Step();
+        Host.Run(2f);
+        Assert.InRange(FirstPersonController.S.stamina, 2.9f, 3.1f);
         Host.Release(KeyCode.LeftShift);
     }
 

@@ -317,16 +317,20 @@ public class PowerTests
         steady.gameObject.Add<NavObstacle_Light>();
         NavMeshObstacle lit = Scene.Go("Lit").Add<NavMeshObstacle>(o => o.enabled = false);
         lit.gameObject.Add<tempNavMeshController>(t => t.torch = torch);
+        LightSourceGeneratorLights source = Scene.Go("Source").Add<LightSourceGeneratorLights>(s => s.charge = 15);
+        Scene.Go("Flicker").Add<ChooseRandomChildFlicker>(c => { c.source = source; c.randomList.Add(post); c.allLights.Add(post); });
         Host.Step();
         Assert.True(steady.enabled && lit.enabled);
-        torch.flickering = true;
-        Host.Step();
-        Assert.False(steady.enabled);
-        Assert.True(lit.enabled);
-        torch.flickering = false;
         torch.ChangeState(true);
         Host.Step();
         Assert.False(steady.enabled || lit.enabled);
+        torch.ChangeState(false);
+        source.TakeCharge(10);
+        Host.Run(0.04f);
+        for (int i = 0; i < 20; i++, Host.Step()) Assert.False(steady.enabled);
+        source.AddCharge(20);
+        Host.Run(0.04f);
+        Assert.True(torch.lit && steady.enabled && lit.enabled);
     }
 
     [Fact]
@@ -392,6 +396,12 @@ public class PowerTests
         Assert.Equal(90f, doorObject.transform.eulerAngles.y, 3);
         p.To(50, 0, 0);
         Assert.Equal(0f, doorObject.transform.eulerAngles.y, 3);
+        p.To(0, 0, 0);
+        Host.Run(12f);
+        Assert.Equal(0f, doorObject.transform.eulerAngles.y, 3);
+        p.To(50, 0, 0);
+        p.To(0, 0, 0);
+        Assert.Equal(90f, doorObject.transform.eulerAngles.y, 3);
     }
 
     [Fact]
@@ -399,7 +409,7 @@ public class PowerTests
     {
         Host.Reset();
         GameObject p = Scene.Player(50, 0);
-        Scene.Manager();
+        Scene.Manager().escalationLevel = 4;
         GameObject prompt = Scene.Go("InteractUI");
         CanvasGroup cg = prompt.Add<CanvasGroup>(g => g.alpha = 0);
         prompt.Add<InteractUI>();
@@ -416,6 +426,9 @@ public class PowerTests
         floor.Box(3, true);
         floor.Add<ElevatorStartCollider>(e => { e.elevator = door; e.flashlight = holder; e.moveAudio = Scene.Clip("move"); });
         Host.Step();
+        Scene.Go("Crate", 50, 0, 0).Box().gameObject.To(0, 5, 0);
+        Host.Run(1.1f);
+        Assert.False(door.locked || fl.start);
         p.To(0, 5, 0);
         Assert.Equal(0f, cg.alpha);
         Host.Run(1f);
@@ -433,6 +446,7 @@ public class PowerTests
         Assert.InRange(car.transform.position.y, 1.9f, 2f);
         p.To(50, 0, 0);
         Host.Run(1f);
+        GameManager.S.escalationLevel = 0;
         p.To(0, 2, 0);
         Host.Run(1.1f);
         Assert.False(door.locked);

@@ -92,9 +92,10 @@ public class SceneTests
         });
         WaypointFollow follow = Scene.Go("Follower").Add<WaypointFollow>(f => f.wayPointList = intro.wayPointList);
         engine.Play();
-        Host.Run(0.1f);
-        Assert.True(follow.completed);
-        Host.Run(2f);
+        Host.Run(1f);
+        Assert.InRange(follow.transform.position.x, 3.9f, 4.1f);
+        Host.Run(1f, 0.05f);
+        Assert.InRange(follow.transform.position.x, 7.9f, 8.1f);
         Assert.True(car.transform.position.x > 4 && car.transform.position.x < 10);
         Host.Run(6f);
         Assert.Equal(new Vector3(10, 0, 10), follow.transform.position);

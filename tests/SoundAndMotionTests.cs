@@ -119,7 +119,7 @@ public class SoundAndMotionTests
         Texture2D image = new Texture2D(32, 16);
         Scene.Go("HUD").Add<Crosshair>(c => c.crosshairImage = image);
         Host.Step();
-        Assert.Equal(new Rect(960, 540, 32, 16), Host.Drawn.Single(d => d.Value == image).Key);
+        Assert.Equal(new Rect(960 - 16, 540 - 8, 32, 16), Host.Drawn.Single(d => d.Value == image).Key);
     }
 
     [Fact]
@@ -141,6 +141,11 @@ public class SoundAndMotionTests
         Host.Step();
         System.Console.SetOut(console);
         Assert.Contains("target is in front of me", log.ToString());
+        GameObject bullet = Scene.Go("LightBullet", 0, 0, -1);
+        bullet.Add<SphereCollider>(c => c.radius = 0.1f);
+        Host.Step();
+        bullet.To(20, 0, 0);
+        Assert.True(t.triggered);
         p.To(50, 0, 0);
         Assert.False(t.triggered);
     }
