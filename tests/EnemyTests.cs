@@ -6,22 +6,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    /// <summary>An enemy as the levels hold it: body, detection zone, agent, eyes, voice and animator.</summary>
-    static EnemyController Enemy(float x, float z, params Vector3[] waypoints)
-    {
-        GameObject e = Scene.Go("Enemy", x, 0, z, "Enemy", "Enemy");
-        e.Box(1, true);
-        e.Add<Rigidbody>();
-        e.Add<NavMeshAgent>();
-        e.Add<Animator>();
-        e.Add<AudioSource>(a => { a.clip = Scene.Clip("voice"); a.loop = true; });
-        Scene.Go("Detection", x, 0, z, parent: e).Add<SphereCollider>(s => { s.radius = 5; s.isTrigger = true; });
-        GameObject l = Scene.Go("LeftEye", parent: e), r = Scene.Go("RightEye", parent: e);
-        e.Add<EnemyMovement>(m => { m.waypoints = waypoints.Select(w => Scene.Go("W", w.x, w.y, w.z).transform).ToArray(); m.patrolSpeed = 2; m.targetSpeed = 4; });
-        e.Add<EnemyAesthetics>(a => { a.leftEye = l; a.rightEye = r; });
-        return e.Add<EnemyController>(ec => ec.visionRange = 10);
-    }
-
     static int AnimState(Component c) { return c.GetComponent<Animator>().GetInteger("EnemyState"); }
 
     [Fact]
@@ -29,7 +13,7 @@ public class EnemyTests
     {
         Host.Reset();
         GameObject p = Scene.Walker(0, 50);
-        EnemyController e = Enemy(0, 0, new Vector3(10, 0, 0), new Vector3(10, 0, 10));
+        EnemyController e = Scene.Enemy(0, 0, new Vector3(10, 0, 0), new Vector3(10, 0, 10));
         NavMeshAgent agent = e.GetComponent<NavMeshAgent>();
         Host.Run(1f);
         Assert.InRange(e.transform.position.x, 1.9f, 2.1f);
@@ -71,7 +55,7 @@ public class EnemyTests
     {
         Host.Reset();
         Scene.Walker(0, 50);
-        EnemyController e = Enemy(0, 0, new Vector3(0, 0, -10));
+        EnemyController e = Scene.Enemy(0, 0, new Vector3(0, 0, -10));
         AudioSource voice = e.GetComponent<AudioSource>();
         Host.Step();
         GameObject zone = Utils.CreateFreezeZone(new Vector3(1, 0, 0), 3f, 1f, true);
@@ -155,7 +139,7 @@ public class EnemyTests
     {
         Host.Reset();
         GameObject p = Scene.Walker(0, 30);
-        EnemyController e = Enemy(0, 0, new Vector3(0, 0, -10));
+        EnemyController e = Scene.Enemy(0, 0, new Vector3(0, 0, -10));
         foreach (Behaviour b in e.GetComponents<Behaviour>()) b.enabled = false;
         e.tag = "Untagged";
         e.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;

@@ -41,6 +41,7 @@ public class PlayerTests
         Renderer node = Scene.Go("Node").Add<Renderer>();
         node.gameObject.Add<PlayerLightGunNode>(n => { n.ammoSetting = 2; n.active = full; n.inactive = empty; });
         Scene.Go("Wall", 0, 0.5f, 6).Box();
+        EnemyController near = Scene.Enemy(0, 8, new Vector3(0, 0, 30)), far = Scene.Enemy(-20, 6, new Vector3(-20, 0, 30));
         LightSourceGenerator source = Scene.Source(30, 6, 50, 1f);
         source.gameObject.Box();
         Host.Step();
@@ -56,9 +57,10 @@ public class PlayerTests
         Assert.False(shot);
         GameObject burst = Host.Objects.Single(o => o.name == "LightBurst(Clone)");
         Assert.True(Scene.Played("burst"));
-        Assert.Contains(Host.Objects, o => o.layer == LayerMask.NameToLayer("LightBulletExplosion") && o.GetComponent<TimedTriggerZone>());
+        Vector3 nearAt = near.transform.position, farAt = far.transform.position;
         Host.Run(0.45f);
         Assert.True(burst.GetComponent<Light>().intensity >= 5f);
+        Assert.True(near.transform.position == nearAt && far.transform.position != farAt);
         Host.Run(2f);
         Assert.False(burst);
 
@@ -229,6 +231,7 @@ public class PlayerTests
         Light light = candle.Add<Light>(l => l.enabled = false);
         GameObject wall = Scene.Go("Wall", 0, 0, 5);
         candle.Add<Candle>(c => { c.wall = wall; c.a = Scene.Clip("match"); });
+        EnemyController near = Scene.Enemy(0, 9, new Vector3(0, 0, 30)), far = Scene.Enemy(20, 0, new Vector3(40, 0, 0));
         p.transform.rotation = Quaternion.Euler(0, 45, 0);
         Host.Step();
         Scene.Click(KeyCode.E);
@@ -240,10 +243,13 @@ public class PlayerTests
         TimedTriggerZone zone = Host.Objects.Select(o => o.GetComponent<TimedTriggerZone>()).Single(z => z);
         Assert.InRange(zone.sc.radius, 7.9f, 8f);
         Assert.Equal(new Vector3(0, 0.5f, 2), zone.transform.position);
-        Host.Run(9.5f);
-        Assert.True(zone);
+        Host.Run(0.1f);
+        Vector3 nearAt = near.transform.position, farAt = far.transform.position;
+        Host.Run(9.4f);
+        Assert.True(zone && near.transform.position == nearAt && far.transform.position != farAt);
         Host.Run(1f);
         Assert.False(zone);
+        Assert.NotEqual(nearAt, near.transform.position);
     }
 
     [Fact]

@@ -494,22 +494,18 @@ public class PowerTests
     {
         Host.Reset();
         GameObject p = Scene.Walker(50, 0);
-        GameObject bookcase = Scene.Go("Bookcase");
+        GameObject bookcase = Scene.Go("Bookcase", layer: "MovableObject");
+        bookcase.Box(12, true);
         movableObject m = bookcase.Add<movableObject>();
         bookcase.Add<BookcaseTurn>(b => b.template = m);
         Scene.Go("Left", -5, 0, 0).Add<MovableEnvironmentLeftTrig>(t => t.template = m).gameObject.Box(2, true);
         Scene.Go("Right", 5, 0, 0).Add<MovableEnvironmentRightTrig>(t => t.template = m).gameObject.Box(2, true);
         p.To(-5, 0, 0);
-        Assert.True(m.inLeftT);
-        m.activating = true;
-        Host.Step();
+        Scene.Click(KeyCode.E);
         Host.Step();
         Assert.Equal(90f, bookcase.transform.eulerAngles.y, 3);
-        Assert.False(m.activating);
         p.To(5, 0, 0);
-        Assert.False(m.inLeftT);
-        Assert.True(m.inRightT);
-        m.activating = true;
+        Scene.Click(KeyCode.E);
         Host.Step();
         Assert.Equal(0f, bookcase.transform.eulerAngles.y, 3);
     }

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 
@@ -40,6 +42,22 @@ static class Scene
     }
 
     public static AudioClip Clip(string name = "clip", float length = 1f) { return new AudioClip(name, length); }
+
+    /// <summary>An enemy as the levels hold it: body, detection zone, agent, eyes, voice and animator.</summary>
+    public static EnemyController Enemy(float x, float z, params Vector3[] waypoints)
+    {
+        GameObject e = Go("Enemy", x, 0, z, "Enemy", "Enemy");
+        e.Box(1, true);
+        e.Add<Rigidbody>();
+        e.Add<NavMeshAgent>();
+        e.Add<Animator>();
+        e.Add<AudioSource>(a => { a.clip = Clip("voice"); a.loop = true; });
+        Go("Detection", x, 0, z, parent: e).Add<SphereCollider>(s => { s.radius = 5; s.isTrigger = true; });
+        GameObject l = Go("LeftEye", parent: e), r = Go("RightEye", parent: e);
+        e.Add<EnemyMovement>(m => { m.waypoints = waypoints.Select(w => Go("W", w.x, w.y, w.z).transform).ToArray(); m.patrolSpeed = 2; m.targetSpeed = 4; });
+        e.Add<EnemyAesthetics>(a => { a.leftEye = l; a.rightEye = r; });
+        return e.Add<EnemyController>(ec => ec.visionRange = 10);
+    }
 
     /// <summary>The player as the levels hold it: controller, input, interactions, stamina, audio, a
     /// main camera at eye height, its collider and body.</summary>
