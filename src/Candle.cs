@@ -14,8 +14,7 @@ public class Candle : InteractiveObject
         ParticleSystem.EmissionModule em = gameObject.GetComponent<ParticleSystem>().emission;
         em.enabled = true;
         gameObject.GetComponent<Light>().enabled = true;
-        // Played at the world origin, not at the candle.
-        AudioSource.PlayClipAtPoint(a, Vector3.zero);
+        AudioSource.PlayClipAtPoint(a, transform.position);
         Destroy(wall);
     }
 }

@@ -243,6 +243,7 @@ public class PlayerTests
         TimedTriggerZone zone = Host.Objects.Select(o => o.GetComponent<TimedTriggerZone>()).Single(z => z);
         Assert.InRange(zone.sc.radius, 7.9f, 8f);
         Assert.Equal(new Vector3(0, 0.5f, 2), zone.transform.position);
+        Assert.Equal(zone.transform.position, Host.Objects.Single(o => o.name == "One shot audio").transform.position);
         Host.Run(0.1f);
         Vector3 nearAt = near.transform.position, farAt = far.transform.position;
         Host.Run(9.4f);
