@@ -9,6 +9,7 @@ public class BrokenNeckEnemy : MonoBehaviour {
 	public AudioSource audio_brokenbones, audio_sobbing, audio_laugh;
 	[SerializeField]private float timer;
 	private bool activated = false;
+	private bool vanishing = false;
 	public float initialTimer = 3.0f;
 
 	// Use this for initialization
@@ -43,9 +44,12 @@ public class BrokenNeckEnemy : MonoBehaviour {
 			euler.y -= 90;
 			lookRot.eulerAngles = euler;
 			transform.rotation = Quaternion.RotateTowards(transform.rotation, lookRot, Time.deltaTime * 500);
-            // The vanish sequence begins 0.6 seconds after the reveal.
-            if (timer <= -0.6f)
+            // The vanish sequence begins once, 0.6 seconds after the reveal.
+            if (timer <= -0.6f && !vanishing)
+            {
+                vanishing = true;
                 StartCoroutine("StartSequence");
+            }
 		}
 	}
 

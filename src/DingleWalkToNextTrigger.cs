@@ -51,7 +51,7 @@ public class DingleWalkToNextTrigger : MonoBehaviour {
             // pausedPos.
             johnDingle.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
             pausedPos = DinglesBody.transform.position;
-            constr = RigidbodyConstraints.FreezePosition;
+            johnDingle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
             coroutine = PlayAndContinue();
             StartCoroutine(coroutine);
             // Turning off the box collider stops the pause from starting a second time.
@@ -69,7 +69,7 @@ public class DingleWalkToNextTrigger : MonoBehaviour {
             tempPos = new Vector3(LineOfSight.position.x, DinglesBody.transform.position.y, LineOfSight.position.z);
 
             DinglesBody.transform.forward = tempPos - DinglesBody.transform.position;
-            constr = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+            johnDingle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
             // The body is pinned back to pausedPos every frame while paused.
             DinglesBody.transform.position = pausedPos;
         }
@@ -79,7 +79,7 @@ public class DingleWalkToNextTrigger : MonoBehaviour {
         {
             if (completeTutorial)
             {
-                constr = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
+                johnDingle.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY;
                 johnDingle.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
                 lineOfSightEnabled = false;
                 johnDingle.ContinueTut();

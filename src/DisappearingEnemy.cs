@@ -41,13 +41,13 @@ public class DisappearingEnemy : MonoBehaviour
 
         }
 
-        // Nothing stops or resets the timer here, so the sequence is started again on every frame
-        // until the object is destroyed.
+        // The sequence starts once: disabling this script stops Update, not the coroutine.
         if (timer <= 0.0f)
         {
             Debug.Log("Beginning destroy sequence");
             var coroutine = DestroySequence();
             StartCoroutine(coroutine);
+            enabled = false;
         }
     }
 

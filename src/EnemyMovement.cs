@@ -98,7 +98,7 @@ public class EnemyMovement : MonoBehaviour
                 }
 
                 // If can't find a path, edit the path
-                if ((timeOutCounter <= 0.0f) && (targetSuccess))
+                if ((timeOutCounter <= 0.0f) && (!targetSuccess))
                 {
                     timeOutCounter = timeOutLength;
                     // Find the closest edge to provided destination

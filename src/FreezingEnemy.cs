@@ -44,8 +44,10 @@ public class FreezingEnemy : MonoBehaviour
         {
             for (int i = 0; i < enemies.Count; i++)
             {
-                // Leaving enemies frozen after the zone is gone would stall them for good.
-                enemies[i].gameObject.GetComponent<EnemyController>().Unfreeze();
+                // Leaving enemies frozen after the zone is gone would stall them for good; one
+                // destroyed meanwhile is skipped.
+                if (enemies[i])
+                    enemies[i].gameObject.GetComponent<EnemyController>().Unfreeze();
             }
             enemies.Clear();
         }

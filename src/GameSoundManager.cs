@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameSoundManager : MonoBehaviour {
 
     /// <summary>
-    /// Set in Awake so other scripts can use it from their Start.
+    /// Set in Awake, with its source, so other scripts can use it from their Start.
     /// </summary>
     public static GameSoundManager S;
 
@@ -13,11 +13,11 @@ public class GameSoundManager : MonoBehaviour {
 	void Awake () {
 		
         S = this;
+        source = GetComponent<AudioSource>();
 	}
 
     private void Start()
     {
-        source = GetComponent<AudioSource>();
     }
     // Update is called once per frame
     void Update () {

@@ -44,7 +44,7 @@ public class InteractiveChute : MonoBehaviour
     {
         RigidbodyFirstPersonController.S.movementSettings.disableMovement = true;
         Image i = canvas.GetComponent<Image>();
-        Utils.FadeOverlayToOne(3f, i, 0f);
+        StartCoroutine(Utils.FadeOverlayToOne(3f, i, 0f));
         yield return new WaitForSeconds(3f);
         RigidbodyFirstPersonController.S.movementSettings.disableMovement = false;
         Utils.LoadScene("Walter K. Finch");

@@ -18,7 +18,7 @@ public class Mirror : MonoBehaviour {
         fPoint.transform.position = new Vector3(fPoint.transform.position.x, col.gameObject.transform.position.y, fPoint.transform.position.z);
 
         if (col.tag == "lightBullet") {
-            Vector3.MoveTowards(col.gameObject.transform.position, fPoint.transform.position, PlayerLightOrigin.S.bulletSpeed * Time.deltaTime);
+            col.gameObject.transform.position = Vector3.MoveTowards(col.gameObject.transform.position, fPoint.transform.position, PlayerLightOrigin.S.bulletSpeed * Time.deltaTime);
         }
     }
 }

@@ -16,6 +16,10 @@ public class PlayerInput : MonoBehaviour
     private int movableObjectLayerMask;
     private int interactibleObjectLayerMask;
 
+    // E is read in Update, where its key-down frame is never missed, and held for the next physics
+    // step, where OnTriggerStay runs.
+    private bool ePressed, eQueued;
+
 
 	void Awake()
 	{
@@ -84,6 +88,17 @@ public class PlayerInput : MonoBehaviour
                 PlayerAudio.S.PlayFlashlight();
 		    }
 	    }
+
+	    if(Input.GetKeyDown(KeyCode.E))
+	    {
+		    eQueued = true;
+	    }
+	}
+
+	void FixedUpdate()
+	{
+		ePressed = eQueued;
+		eQueued = false;
 	}
 
     /// <summary>
@@ -94,7 +109,7 @@ public class PlayerInput : MonoBehaviour
     {
         if (other.gameObject.layer == movableObjectLayerMask)
         {
-            if (Input.GetKeyDown(KeyCode.E))
+            if (ePressed)
             {
                 // The movableObject component is searched on the parent, so the collider can sit
                 // on a child.
@@ -104,14 +119,14 @@ public class PlayerInput : MonoBehaviour
         }
         else if(other.gameObject.tag == "LightGunPickup")
         {
-            if(Input.GetKeyDown(KeyCode.E))
+            if(ePressed)
             {
                 other.gameObject.GetComponent<Interactible>().Activate();
             }
         }
         else if(other.gameObject.layer == interactibleObjectLayerMask)
         {
-            if(Input.GetKeyDown(KeyCode.E))
+            if(ePressed)
             {
                 other.gameObject.GetComponent<Interactible>().Activate();
             }

@@ -26,10 +26,11 @@ public class TimedTriggerZone : MonoBehaviour
         if(sc == null) {
             Destroy(this.gameObject);
         }
-        // When time runs out, every frozen enemy is released before the zone is destroyed.
+        // When time runs out, every frozen enemy still there is released before the zone is destroyed.
         if(timer < 0) {
             foreach(EnemyController ec in frozen) {
-                ec.Unfreeze();
+                if (ec)
+                    ec.Unfreeze();
             }
             Destroy(this.gameObject);
         }

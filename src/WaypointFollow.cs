@@ -40,8 +40,8 @@ public class WaypointFollow : MonoBehaviour {
         if (transform.position == targetWayPoint.position)
         {
             currentWayPoint++;
-            // Becomes true at the first waypoint reached and is not cleared here.
-            completed = true;
+            // True once the last waypoint is reached.
+            completed = currentWayPoint == wayPointList.Length;
         }
     }
 

@@ -55,7 +55,7 @@ public class EnemyTests
     {
         Host.Reset();
         Scene.Walker(0, 50);
-        EnemyController e = Scene.Enemy(0, 0, new Vector3(0, 0, -10));
+        EnemyController e = Scene.Enemy(0, 0, new Vector3(0, 0, -10)), doomed = Scene.Enemy(2, 0, Vector3.zero);
         AudioSource voice = e.GetComponent<AudioSource>();
         Host.Step();
         GameObject zone = Utils.CreateFreezeZone(new Vector3(1, 0, 0), 3f, 1f, true);
@@ -68,6 +68,7 @@ public class EnemyTests
         Host.Run(0.5f);
         Assert.Equal(held, e.transform.position);
         Assert.Equal(3f, zone.GetComponent<SphereCollider>().radius);
+        Object.Destroy(doomed.gameObject);
         Host.Run(0.5f);
         Assert.False(zone);
         Assert.True(e.GetComponent<NavMeshAgent>().enabled && voice.isPlaying && e.GetComponent<BoxCollider>().enabled);
@@ -77,10 +78,13 @@ public class EnemyTests
         GameObject light = Scene.Go("Light", 0, 0, -5);
         light.Box(2, true);
         light.Add<FreezingEnemy>();
+        doomed = Scene.Enemy(0, -5, Vector3.zero);
         while (e.GetComponent<NavMeshAgent>().enabled && Time.time < 20f) Host.Step();
         held = e.transform.position;
         for (int i = 0; i < 100; i++, Host.Step())
             Assert.True(e.transform.position == held && !e.GetComponent<EnemyAesthetics>().leftEye.activeSelf && !voice.isPlaying);
+        Object.Destroy(doomed.gameObject);
+        Host.Step();
         Object.Destroy(light);
         Host.Step();
         Assert.True(e.GetComponent<NavMeshAgent>().enabled && voice.isPlaying && e.GetComponent<EnemyAesthetics>().rightEye.activeSelf);
@@ -241,7 +245,7 @@ public class EnemyTests
         Assert.InRange(ghost.transform.eulerAngles.y, 89f, 91f);
         Host.Run(0.6f);
         Assert.False(ghost);
-        Assert.False(face.enabled);
+        Assert.True(!face.enabled && overhead.activeSelf);
     }
 
     [Fact]

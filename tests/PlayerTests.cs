@@ -50,7 +50,7 @@ public class PlayerTests
         Assert.Equal(1, gun.ammo);
         Assert.True(Scene.Played("shot"));
         GameObject shot = Host.Objects.Single(o => o.name == "LightBullet(Clone)");
-        Assert.Equal(new Vector3(0, 0.5f, 0.8f), shot.transform.position);
+        Assert.Equal(new Vector3(0, 0.5f, 1f), shot.transform.position); // the muzzle, then a physics step
         Assert.Equal(new Vector3(0, 0, 10), shot.GetComponent<Rigidbody>().velocity);
         Assert.Same(empty, node.material);
         Host.Run(0.6f);

@@ -487,6 +487,11 @@ public class PowerTests
         Scene.Go("Visitor", 20, 0.5f, 0).Box(0.2f);
         Host.Step();
         Assert.Equal(new Vector3(3, 0.5f, 3), focus.transform.position);
+        focus.Add<PlayerLightOrigin>(o => o.bulletSpeed = 50);
+        GameObject ray = Scene.Go("Ray", 20, 0.5f, 0.9f, "lightBullet");
+        ray.Box(0.2f);
+        Host.Step();
+        Assert.Equal(Vector3.Distance(new Vector3(20, 0.5f, 0.9f), focus.transform.position) - 1f, Vector3.Distance(ray.transform.position, focus.transform.position), 3);
     }
 
     [Fact]

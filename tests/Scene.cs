@@ -137,11 +137,13 @@ static class Scene
         });
     }
 
+    /// <summary>A press on a frame with no physics step, then a frame with one, as at 100 frames a second.</summary>
     public static void Click(KeyCode key)
     {
         Host.Press(key);
-        Host.Step();
+        Host.Step(0.01f);
         Host.Release(key);
+        Host.Step(0.01f);
     }
 
     public static bool Played(string clip)
