@@ -34,13 +34,16 @@ public class ElevatorStartCollider : MonoBehaviour
 		}
 	}
 
-	void OnTriggerStay()
+	void OnTriggerStay(Collider other)
 	{
-		Vector3 playerPosition = PlayerInteractions.S.transform.position;
-		// Keeps the player level with the trigger's height while inside, so the player rides the
-		// moving car.
-		playerPosition.y = this.transform.position.y;
-		PlayerInteractions.S.transform.position = playerPosition;
+		if (other.gameObject.tag == "Player")
+		{
+			Vector3 playerPosition = PlayerInteractions.S.transform.position;
+			// Keeps the player level with the trigger's height while inside, so the player rides the
+			// moving car.
+			playerPosition.y = this.transform.position.y;
+			PlayerInteractions.S.transform.position = playerPosition;
+		}
 	}
 
 	void OnTriggerExit(Collider other)

@@ -428,7 +428,7 @@ public class PowerTests
         Host.Step();
         Scene.Go("Crate", 50, 0, 0).Box().gameObject.To(0, 5, 0);
         Host.Run(1.1f);
-        Assert.False(door.locked || fl.start);
+        Assert.False(door.locked || fl.start || p.transform.position.y > 0);
         p.To(0, 5, 0);
         Assert.Equal(0f, cg.alpha);
         Host.Run(1f);
