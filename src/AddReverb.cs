@@ -13,7 +13,7 @@ public class AddReverb : MonoBehaviour {
 			// Only one filter is added, so entering the zone again never stacks reverb on the
 			// player.
 			if (col.gameObject.GetComponent<AudioReverbFilter>() == null) {
-				AudioReverbFilter r = col.gameObject.AddComponent<AudioReverbFilter>() as AudioReverbFilter;
+				AudioReverbFilter r = col.gameObject.AddComponent<AudioReverbFilter>();
 				r.reverbPreset = AudioReverbPreset.StoneCorridor;
 			}
 			l.intensity = 0.4f;

@@ -26,7 +26,7 @@ public class IntroSequencePt1 : MonoBehaviour {
 		// Fetching is retried every frame while the car has no AudioSource.
 		if(carAudio.Length == 0)
 		{
-			carAudio = car.GetComponents<AudioSource>() as AudioSource[];
+			carAudio = car.GetComponents<AudioSource>();
 		}
 		if(currentWayPoint< wayPointList.Length)
 		{

@@ -8,7 +8,7 @@ public class PersistentAudioInstance : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		audioSource = gameObject.GetComponent<AudioSource>() as AudioSource;
+		audioSource = gameObject.GetComponent<AudioSource>();
 	}
 	
 	// Update is called once per frame
