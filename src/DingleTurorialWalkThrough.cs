@@ -115,12 +115,12 @@ public class DingleTurorialWalkThrough : MonoBehaviour
     /// </summary>
     void SelectImpatientClip()
     {
-        int count = impatient.ToArray().Length;
+        int count = impatient.Count;
         if (count == 0)
         {
             impatient = used;
             used = new List<AudioClip>();
-            count = impatient.ToArray().Length;
+            count = impatient.Count;
         }
 
         int rand = Random.Range(0, count);

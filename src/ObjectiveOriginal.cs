@@ -19,7 +19,6 @@ public class ObjectiveOriginal : MonoBehaviour {
 	void Update () {
 
         objective = DetermineObjectiveCollision();
-        GameObject canvas = this.transform.GetChild(1).gameObject;
 
         // hit is only filled by a successful cast, so it is read only when objective is true. The
         // object hit must have an Objective component.

@@ -55,7 +55,7 @@ public class TimedTriggerZone : MonoBehaviour
                 else {
                     other.gameObject.GetComponent<EnemyController>().Freeze();
                     frozen.Add(other.gameObject.GetComponent<EnemyController>());
-                    frozen[frozen.ToArray().Length - 1].Freeze();
+                    frozen[frozen.Count - 1].Freeze();
                 }
             }
    
