@@ -24,18 +24,18 @@ public class NewElevator : MonoBehaviour
     {
         // Each level from 1 to 4 lights one more indicator. Materials are never reset here, so
         // lights already set stay lit if powerLevel drops.
-        if(powerLevel == 1) {
+        if(powerLevel == Utils.POWER_LEVEL_ONE) {
             Light1.GetComponent<Renderer>().material = activeColor;
         }
-        if (powerLevel == 2)
+        if (powerLevel == Utils.POWER_LEVEL_TWO)
         {
             Light2.GetComponent<Renderer>().material = activeColor;
         }
-        if (powerLevel == 3)
+        if (powerLevel == Utils.POWER_LEVEL_THREE)
         {
             Light3.GetComponent<Renderer>().material = activeColor;
         }
-        if (powerLevel == 4)
+        if (powerLevel == Utils.POWER_LEVEL_FOUR)
         {
             Light4.GetComponent<Renderer>().material = activeColor;
             turnedOn = true;

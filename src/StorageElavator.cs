@@ -16,7 +16,7 @@ public class StorageElavator : MonoBehaviour
     void Start()
     {
         // Every indicator starts off, and the level starts at zero.
-        powerLevel = 0;
+        powerLevel = Utils.POWER_LEVEL_ZERO;
         poweredOn = false;
         L4.SetActive(false);
         L3.SetActive(false);
@@ -29,19 +29,19 @@ public class StorageElavator : MonoBehaviour
     {
         // Level 4 runs once: after the doors open, powerLevel moves to 5 so later frames skip this
         // branch. Lower levels only switch lights on.
-        if(powerLevel == 4) {
+        if(powerLevel == Utils.POWER_LEVEL_FOUR) {
             poweredOn = true;
             L4.SetActive(true);
             template.OpenDoors();
             powerLevel = 5;
         }
-        if(powerLevel == 3) {
+        if(powerLevel == Utils.POWER_LEVEL_THREE) {
             L3.SetActive(true);
         }
-        if(powerLevel == 2) {
+        if(powerLevel == Utils.POWER_LEVEL_TWO) {
             L2.SetActive(true);
         }
-        if(powerLevel == 1) {
+        if(powerLevel == Utils.POWER_LEVEL_ONE) {
             L1.SetActive(true);
         }
 

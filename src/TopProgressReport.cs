@@ -19,18 +19,18 @@ public class TopProgressReport : MonoBehaviour
     {
         // Shows the elevator's power level on a second set of indicators. Each frame only the
         // light for the current level is set, and earlier ones stay as they were.
-        if(elev.powerLevel == 1) {
+        if(elev.powerLevel == Utils.POWER_LEVEL_ONE) {
             L1.GetComponent<Renderer>().material = active;
         }
-        if (elev.powerLevel == 2)
+        if (elev.powerLevel == Utils.POWER_LEVEL_TWO)
         {
             L2.GetComponent<Renderer>().material = active;
         }
-        if (elev.powerLevel == 3)
+        if (elev.powerLevel == Utils.POWER_LEVEL_THREE)
         {
             L3.GetComponent<Renderer>().material = active;
         }
-        if (elev.powerLevel == 4)
+        if (elev.powerLevel == Utils.POWER_LEVEL_FOUR)
         {
             L4.GetComponent<Renderer>().material = active;
         }
