@@ -22,7 +22,7 @@ public class ExtraTutStep1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// Only an exact count of 7 completes the step. Nothing here resets the flag afterwards.
-	if(LG.ammo == 7)
+	if(LG.ammo == Utils.AMMO_MAX)
         {
             tutorialStep.completeTutorial = true;
         }

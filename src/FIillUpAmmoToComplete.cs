@@ -17,7 +17,7 @@ public class FIillUpAmmoToComplete : MonoBehaviour {
 	void Update () {
         // Only exactly 7 counts, which equals Utils.AMMO_MAX. Once set true, the flag is never
         // cleared here.
-        if (LG.ammo == 7)
+        if (LG.ammo == Utils.AMMO_MAX)
         {
             dingle.completeTutorial = true;
         }

@@ -21,25 +21,25 @@ public class LightBulletExplosion : MonoBehaviour {
     IEnumerator IncreaseAura()
     {
         // Grows by 0.25 intensity per step, so 20 steps take it from zero to five.
-        while (l.intensity < 5)
+        while (l.intensity < Utils.LIGHT_INTENSITY_MAX)
         {
-            l.intensity += 0.25f;
-            l.range += 0.2f;
+            l.intensity += Utils.LIGHT_INTENSITY_INC;
+            l.range += Utils.LIGHT_RANGE_INC;
             // Waits this short still take at least a frame each.
-            yield return new WaitForSeconds(0.001f);
+            yield return new WaitForSeconds(Utils.AURA_INC_INTERVAL_TIME);
         }
 
-        yield return new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(Utils.AURA_MAX_HOLD_TIME);
         StartCoroutine(DecreaseAura());
     }
 
     IEnumerator DecreaseAura()
     {
-        while (l.intensity > 0)
+        while (l.intensity > Utils.LIGHT_INTENSITY_MIN)
         {
-            l.intensity -= 0.15f;
-            l.range -= 0.1f;
-            yield return new WaitForSeconds(0.0001f);
+            l.intensity -= Utils.LIGHT_INTENSITY_DEC;
+            l.range -= Utils.LIGHT_RANGE_DEC;
+            yield return new WaitForSeconds(Utils.AURA_DEC_INTERVAL_TIME);
         }
 
         // Destroyed only once intensity reaches zero or below.

@@ -39,7 +39,7 @@ public class PlayerLightGun : MonoBehaviour
 	public void Fire(Vector3 direction)
 	{
 		// An empty gun plays a click and never spawns a bullet.
-		if(ammo <= 0)
+		if(ammo <= Utils.AMMO_MIN)
         {
             PlayerAudio.S.PlayGunClick();
 			return;
@@ -73,12 +73,12 @@ public class PlayerLightGun : MonoBehaviour
 
 	void CheckAmmo()
 	{
-		if(ammo < 0)
-			ammo = 0;
+		if(ammo < Utils.AMMO_MIN)
+			ammo = Utils.AMMO_MIN;
 
 		// Ammo can exceed seven briefly between ReplenishAmmo and this clamp on the next Update.
-		if(ammo > 7)
-			ammo = 7;
+		if(ammo > Utils.AMMO_MAX)
+			ammo = Utils.AMMO_MAX;
 	}
 
 	public void UseAmmo()
@@ -94,12 +94,12 @@ public class PlayerLightGun : MonoBehaviour
 	public bool IsAmmoMax()
 	{
 		// Exact equality; ammo above seven reads as not full until clamped.
-		return ammo == 7;
+		return ammo == Utils.AMMO_MAX;
 	}
 
     public bool IsAmmoMin()
     {
-        return ammo == 0;
+        return ammo == Utils.AMMO_MIN;
     }
 
     void OnTriggerEnter(Collider other)

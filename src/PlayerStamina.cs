@@ -27,28 +27,28 @@ public class PlayerStamina : MonoBehaviour {
 	void DrainStamina() {
 		// At 50 steps per second, 0.02 a step is one unit per second, so full stamina lasts about
 		// five seconds of running.
-		FirstPersonController.S.stamina -= 0.02f;
+		FirstPersonController.S.stamina -= Utils.STAMINA_DELTA;
 	}
 
 	void ReplenishStamina() {
-		FirstPersonController.S.stamina += 0.02f;
+		FirstPersonController.S.stamina += Utils.STAMINA_DELTA;
 	}
 
 	void CheckBounds() {
-		if (FirstPersonController.S.stamina > 5) {
-			FirstPersonController.S.stamina = 5.0f;
+		if (FirstPersonController.S.stamina > Utils.STAMINA_MAX) {
+			FirstPersonController.S.stamina = Utils.STAMINA_MAX;
 		}
 
 		// One CatchBreath at a time; it resets stamina after four seconds.
-		if (FirstPersonController.S.stamina < 0.0f && !isCatchingBreath) {
+		if (FirstPersonController.S.stamina < Utils.STAMINA_MIN && !isCatchingBreath) {
 			StartCoroutine (CatchBreath ());
 		}
 	}
 
 	IEnumerator CatchBreath() {
 		isCatchingBreath = true;
-		yield return new WaitForSeconds (4);
-		FirstPersonController.S.stamina = 5.0f;
+		yield return new WaitForSeconds (Utils.STAMINA_DRAINED_WAIT_TIME);
+		FirstPersonController.S.stamina = Utils.STAMINA_MAX;
 		isCatchingBreath = false;
 	}
 

@@ -17,7 +17,7 @@ public class PlayerState : MonoBehaviour {
 	void Start () {
 		// Start overwrites the inspector values, so these are the real starting amounts.
 		health = 5;
-		ammo = 7;
+		ammo = Utils.AMMO_MAX;
 	}
 	
 	// Update is called once per frame
@@ -26,12 +26,12 @@ public class PlayerState : MonoBehaviour {
 	}
 
 	void CheckBounds() {
-		if (ammo < 0) {
-			ammo = 0;
+		if (ammo < Utils.AMMO_MIN) {
+			ammo = Utils.AMMO_MIN;
 		}
 
-		if (ammo > 7) {
-			ammo = 7;
+		if (ammo > Utils.AMMO_MAX) {
+			ammo = Utils.AMMO_MAX;
 		}
 	}
 }
