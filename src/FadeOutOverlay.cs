@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Fades a canvas group down to transparent after a delay, despite its method name.
+/// Fades a canvas group down to transparent after a delay.
 /// </summary>
 public class FadeOutOverlay : MonoBehaviour 
 {
@@ -14,10 +14,10 @@ public class FadeOutOverlay : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-	    StartCoroutine(FadeOverlayToOne(time, delay));
+	    StartCoroutine(FadeOverlayToZero(time, delay));
 	}
 
-    public IEnumerator FadeOverlayToOne(float t, float delay)
+    public IEnumerator FadeOverlayToZero(float t, float delay)
     {
 		if(delay > 0.0f)
 			yield return new WaitForSeconds (delay);
