@@ -71,10 +71,10 @@ public class PlayerInteractions : MonoBehaviour
 
 	void OnTriggerStay(Collider other)
 	{
-		bool isEnemyLocated = Utils.CheckIfInFOV (cam, other.gameObject.transform.position);
+		bool isInView = Utils.CheckIfInFOV (cam, other.gameObject.transform.position);
 		// A take needs a new right-click, no take already latched, and the generator within the
 		// camera view.
-		bool leftTrigger = PlayerInput.S.IsLeftTrigger() && !this.leftTrigger && isEnemyLocated;
+		bool leftTrigger = PlayerInput.S.IsLeftTrigger() && !this.leftTrigger && isInView;
         // These default to false when no gun exists, but a take still calls the gun.
         bool ammoMax = PlayerLightGun.S ? PlayerLightGun.S.IsAmmoMax() : false;
         bool extinguishing = PlayerLightGun.S ? PlayerLightGun.S.extinguishing : false;
